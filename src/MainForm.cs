@@ -163,6 +163,7 @@ namespace ExportContantsMobile50
 				// Clear acts on the whole contact collection at once and asks nothing further. No
 				// backup is made first.
 				outlook.Contacts.Items.Clear();
+				outlook.Dispose();
 				statusBar1.Text = "Delete All completed. Select action.";
 				statusBar1.Update();
 			}
@@ -213,9 +214,7 @@ namespace ExportContantsMobile50
 					reader.ReadStartElement("Contact");
 					
 					// <FileAsPO>
-	           		reader.ReadStartElement("FileAsPO");
-	           		fileAs = reader.ReadContentAsString();
-	           		reader.ReadEndElement();
+	           		fileAs = reader.ReadElementContentAsString("FileAsPO", "");
 	           		
 	           		// check if contact is not already in database
 					PropertyDescriptor pdGetFilter = TypeDescriptor.GetProperties(typeof(Microsoft.WindowsMobile.PocketOutlook.Contact))["FileAs"];
@@ -281,6 +280,7 @@ namespace ExportContantsMobile50
 				reader.Close();
 				
 				sw.Close();
+				outlook.Dispose();
 				statusBar1.Text = "Import completed. Select Action";
 				statusBar1.Update();
 			}			

@@ -129,11 +129,13 @@ namespace ExportContantsMobile50.Tests
 		{
 			File.WriteAllText(file, "<Contacts><Contact><FileAsPO>Roe, Ann</FileAsPO><FirstName>Ann</FirstName>"
 				+ "<LastName/><Shoe>42</Shoe><Birthday>no date</Birthday><MobileTelephoneNumber>555</MobileTelephoneNumber>"
-				+ "</Contact></Contacts>");
+				+ "</Contact><Contact><FileAsPO /><CompanyName>Acme</CompanyName></Contact></Contacts>");
 
 			Click("buttonImport3", file);
 
-			Contact ann = Assert.Single(Device());
+			Assert.Equal(2, Device().Count);
+			Assert.Equal("Acme", Device()[1].CompanyName);
+			Contact ann = Device()[0];
 			Assert.Equal("Roe, Ann", ann.FileAs);
 			Assert.Equal("Ann", ann.FirstName);
 			Assert.Equal("", ann.LastName);
