@@ -133,9 +133,10 @@ namespace ExportContantsMobile50.Tests
 
 			Click("buttonImport3", file);
 
-			Assert.Equal(2, Device().Count);
-			Assert.Equal("Acme", Device()[1].CompanyName);
-			Contact ann = Device()[0];
+			List<Contact> device = Device();
+			Assert.Equal(2, device.Count);
+			Assert.Equal("Acme", device[1].CompanyName);
+			Contact ann = device[0];
 			Assert.Equal("Roe, Ann", ann.FileAs);
 			Assert.Equal("Ann", ann.FirstName);
 			Assert.Equal("", ann.LastName);
